@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+
+namespace VirtualMachineApplication.Renders
+{
+    /// <summary>
+    /// Holds no state; its constructor does nothing.
+    /// </summary>
+    class RegionStyle
+    {
+        public RegionStyle() {
+        }
+    }
+}
