@@ -26,8 +26,12 @@ namespace VirtualMachineApplication
         public void AppendCount(int count) {
             File.AppendAllLines(DeviceDir + "/" + HandleDir(DeviceDesc) + ".txt", new String[] { count.ToString() });
         }
+        /// <summary>
+        /// Makes sure DeviceDir exists, so AppendCount works before the first capture is written.
+        /// </summary>
         public void UpdatePath()
         {
+            Directory.CreateDirectory(DeviceDir);
         }
         public String GetActualPath() {
             return GetCurrentDirName();

@@ -61,8 +61,8 @@ namespace VirtualMachineApplication.Protocols
 
         #region 设置数据
         /// <summary>
-        /// Re-walks the range Probuffer cut. Each payload starts right after the length byte, at
-        /// the frame-number bytes, and runs to the byte before EE EE.
+        /// Re-walks the range Probuffer cut. Each payload starts after the 4 frame-number bytes
+        /// that follow the length byte, and runs to the byte before EE EE.
         /// </summary>
         public void SetBytes(byte[] bytes, string time_now)
         {
@@ -89,9 +89,10 @@ namespace VirtualMachineApplication.Protocols
                             i++;
                             byteCount = bytes[i];
                             i++;
-                            beginIndex = i;
-                            // Jumps past the payload; with the loop increment, the next check
-                            // lands at beginIndex + byteCount, where EE EE is expected.
+                            beginIndex = i + 4;
+                            // The length counts the frame number too; with the loop increment,
+                            // the next check lands at the frame number + byteCount, where EE EE
+                            // is expected.
                             i += (byteCount - 1);
                         }
                     }
