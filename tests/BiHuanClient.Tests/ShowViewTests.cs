@@ -17,19 +17,30 @@ namespace BiHuanClient.Tests
     public class ShowViewTests
     {
         /// <summary>
-        /// Sends the bytes and waits until the view's Probuffer has raised one more packet.
+        /// Counts the packets that the view's Probuffer raises; Send waits for one more.
         /// </summary>
-        private static void SendPacket(ShowView view, Socket link, ref int packets, params byte[][] frames)
+        private sealed class Packets
         {
-            int before = packets;
-            var counter = 0;
-            EventHandler<FrameReceivedEventArgs> count = (s, e) => Interlocked.Increment(ref counter);
-            var probuffer = Ui.Field<Probuffer>(view, "probuffer");
-            probuffer.FrameReceived += count;
-            link.Send(frames.SelectMany(f => f).ToArray());
-            Assert.True(Ui.PumpUntil(() => Volatile.Read(ref counter) > 0));
-            probuffer.FrameReceived -= count;
-            packets = before + counter;
+            private readonly Socket _link;
+            private int _count;
+
+            public Packets(ShowView view, Socket link)
+            {
+                _link = link;
+                Ui.Field<Probuffer>(view, "probuffer").FrameReceived += (s, e) => Interlocked.Increment(ref _count);
+            }
+
+            public int Count
+            {
+                get { return Volatile.Read(ref _count); }
+            }
+
+            public void Send(params byte[][] frames)
+            {
+                int before = Count;
+                _link.Send(frames.SelectMany(f => f).ToArray());
+                Assert.True(Ui.PumpUntil(() => Count > before));
+            }
         }
 
         [Fact]
@@ -39,10 +50,10 @@ namespace BiHuanClient.Tests
             using (var armband = new ArmbandListener())
             using (var view = Ui.OpenView(armband, out var protocol, out var link))
             {
-                int packets = 0;
+                var packets = new Packets(view, link);
                 for (uint n = 0; n < 4; n++)
                 {
-                    SendPacket(view, link, ref packets, Frames.Emg(n), Frames.Mpu(n));
+                    packets.Send(Frames.Emg(n), Frames.Mpu(n));
                 }
 
                 var upper = (Map)Ui.Field<Panel>(view, "panelJiDian").Controls[0];
@@ -53,7 +64,7 @@ namespace BiHuanClient.Tests
                 Assert.Equal("Z", lower[1].Find("zan").Text);
                 foreach (var region in Enumerable.Range(0, 16).Select(i => upper[i]).Concat(new[] { lower[0], lower[1] }))
                 {
-                    Assert.Equal(1500 + packets * protocol.IntervalMS, region.XMax, 3);
+                    Assert.Equal(1500 + packets.Count * protocol.IntervalMS, region.XMax, 3);
                 }
             }
         }
@@ -85,17 +96,17 @@ namespace BiHuanClient.Tests
                 typeof(ShowView).GetField("caiji", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, true);
                 var buffer = Ui.Field<Buffers>(view, "buffer");
                 var lower = (Map)Ui.Field<Panel>(view, "panelMpu").Controls[0];
-                int packets = 0;
-                SendPacket(view, link, ref packets, Frames.Emg(1), Frames.Mpu(1));
+                var packets = new Packets(view, link);
+                packets.Send(Frames.Emg(1), Frames.Mpu(1));
                 double xMax = lower[0].XMax;
 
                 Ui.Click(Ui.Field<ButtonX>(view, "button2"));
-                SendPacket(view, link, ref packets, Frames.Emg(2), Frames.Mpu(2));
+                packets.Send(Frames.Emg(2), Frames.Mpu(2));
                 Assert.Equal(xMax, lower[0].XMax);
                 Assert.Equal(new[] { 1, 1 }, new[] { buffer.JiDianCount, buffer.MpusCount });
 
                 typeof(ShowView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { new KeyEventArgs(Keys.Space) });
-                SendPacket(view, link, ref packets, Frames.Emg(3), Frames.Mpu(3));
+                packets.Send(Frames.Emg(3), Frames.Mpu(3));
                 Assert.Equal(xMax + protocol.IntervalMS, lower[0].XMax, 3);
                 Assert.Equal(new[] { 2, 2 }, new[] { buffer.JiDianCount, buffer.MpusCount });
             }
