@@ -461,6 +461,10 @@ namespace BiHuanClient
                 SetSettingVisible(true);
                 _existCaiji = true;
                 timer.Enabled = false;
+                if (video)
+                {
+                    ffff.Flush();
+                }
                 countControl1.Visible = false;
                 FileSystem.Instance.GetDeviceFileSyste(_bluetoothProtocol.Device.Desc).UpdatePath();
                 FileSystem.Instance.GetDeviceFileSyste(_bluetoothProtocol.Device.Desc).AppendCount(count);

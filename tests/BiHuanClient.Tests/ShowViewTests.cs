@@ -113,6 +113,31 @@ namespace BiHuanClient.Tests
         }
 
         [Fact]
+        public void Stopping_the_recording_ends_the_captures_open_video_file()
+        {
+            using (var dir = new TempDir())
+            using (var armband = new ArmbandListener())
+            using (var view = Ui.OpenView(armband, out var protocol, out var link))
+            {
+                // Recording on with 视频采集 checked, in a capture whose video file is open.
+                typeof(ShowView).GetField("caiji", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, true);
+                Ui.Field<CheckBox>(view, "checkBox1").Checked = true;
+                var video = Ui.Field<AforgeDemo.VideoControl>(view, "ffff");
+                video.Dir = Path.Combine(dir.Path, "video");
+                video.SetFile("cut.mp4");
+                var file = new FileInfo(Path.Combine(video.Dir, "cut.mp4"));
+                Assert.True(Ui.PumpUntil(() => { file.Refresh(); return file.Exists && file.Length > 0; }));
+
+                typeof(ShowView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { new KeyEventArgs(Keys.Enter) });
+                file.Refresh();
+                long stopped = file.Length;
+                Ui.PumpUntil(() => false, 300);
+                file.Refresh();
+                Assert.Equal(stopped, file.Length);
+            }
+        }
+
+        [Fact]
         public void Six_seconds_without_frames_close_the_view_and_raise_DeviceDisConnect_once()
         {
             using (new TempDir())
