@@ -371,7 +371,8 @@ namespace BiHuanClient
         /// <summary>
         /// Reads the wait and capture durations in seconds from the text boxes and starts in the
         /// waiting phase. If either value fails to parse it returns after enabling the timer, and
-        /// _interval and _length keep their previous values.
+        /// _interval and _length keep their previous values; before the first valid start that is
+        /// an interval of -1, which the timer takes as no capture.
         /// </summary>
         private void StartSerializeData()
         {
@@ -442,6 +443,7 @@ namespace BiHuanClient
                 FileSystem.Instance.GetDeviceFileSyste(_bluetoothProtocol.Device.Desc).DevicePathName = dir + "/" + pathSelector.SelectedDirectory;
                
                 ffff.Dir = "./data/" + dir + "/" + pathSelector.SelectedDirectory + "/video";
+                pathSelector.Dispose();
                 count = 0;
                 UpdateCount();
                 countControl1.Visible = true;
@@ -553,7 +555,7 @@ namespace BiHuanClient
         /// Milliseconds per second, used both for converting input and for "s:ms" labels.
         /// </summary>
         private readonly int Unit = 1000;
-        private float _interval;
+        private float _interval = -1;
         private float _length;
         private bool stop = false;
         private float curIndex = 1;

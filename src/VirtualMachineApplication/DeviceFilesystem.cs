@@ -61,7 +61,7 @@ namespace VirtualMachineApplication
         public void SetBaseDir(String baseDir) {
             _baseDir = baseDir;
         }
-        String _serializeDir = "你好";
+        String _serializeDir;
         /// <summary>
         /// Returns only the last segment of the folder last written to, for example "Dev_1".
         /// </summary>

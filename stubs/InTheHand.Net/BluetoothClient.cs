@@ -76,9 +76,14 @@ namespace InTheHand.Net.Sockets
             get { return Client != null && Client.Connected; }
         }
 
+        /// <summary>
+        /// Drops the socket as well, so a closed client is not Connected (Mono's Socket still says
+        /// Connected after Close).
+        /// </summary>
         public void Close()
         {
             Client?.Close();
+            Client = null;
         }
     }
 }

@@ -1,7 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using VirtualMachineApplication;
+using VirtualMachineApplication.Protocols;
 using Xunit;
 
 namespace BiHuanClient.Tests
@@ -38,6 +41,35 @@ namespace BiHuanClient.Tests
         {
             var baseDir = Directory.GetDirectories("data/Rec_1(001A7DDA7101)/run/" + kind).Single();
             return Directory.GetFiles(baseDir).Single(f => Path.GetFileName(f) == "261214_09-30-05.csv");
+        }
+
+        /// <summary>
+        /// The receive thread adds each packet and the cycle timer clears and copies the buffer.
+        /// </summary>
+        [Fact]
+        public void Frames_added_and_cleared_on_another_thread_are_copied_whole()
+        {
+            var buffer = new Buffers();
+            var datas = Frames.Parse(Frames.Emg(1), Frames.Mpu(1));
+            using (var done = new ManualResetEventSlim())
+            {
+                var receive = new Thread(() => { while (!done.IsSet) { buffer.Add(datas); buffer.Add(datas); buffer.Clear(); } });
+                receive.Start();
+                try
+                {
+                    var sw = Stopwatch.StartNew();
+                    while (sw.ElapsedMilliseconds < 500)
+                    {
+                        Assert.DoesNotContain(null, buffer.GetJiDianFrames().Concat(buffer.GetJiDianFrames(2)));
+                        Assert.DoesNotContain(null, buffer.GetMpuFrames().Concat(buffer.GetMpuFrames(2)));
+                    }
+                }
+                finally
+                {
+                    done.Set();
+                    receive.Join();
+                }
+            }
         }
 
         [Fact]

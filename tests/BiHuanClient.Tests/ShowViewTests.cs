@@ -138,6 +138,28 @@ namespace BiHuanClient.Tests
         }
 
         [Fact]
+        public void Starting_with_a_wait_that_is_not_a_number_writes_no_capture()
+        {
+            using (new TempDir())
+            using (var armband = new ArmbandListener())
+            using (var view = Ui.OpenView(armband, out var protocol, out var link))
+            {
+                Ui.Field<TextBox>(view, "textBoxInterval").Text = "abc";
+                Ui.Field<TextBox>(view, "textBoxLength").Text = "1";
+                using (var ok = new Timer { Interval = 100, Enabled = true })
+                {
+                    ok.Tick += (s, e) => Application.OpenForms.OfType<PathSelector>().FirstOrDefault()?.AcceptButton.PerformClick();
+                    typeof(ShowView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { new KeyEventArgs(Keys.Enter) });
+                }
+                Ui.PumpUntil(() => false, 300);
+                view.Close();
+
+                Assert.Equal(0, Ui.Field<int>(view, "count"));
+                Assert.False(Directory.Exists("data") && Directory.EnumerateFiles("data", "*.csv", SearchOption.AllDirectories).Any());
+            }
+        }
+
+        [Fact]
         public void Six_seconds_without_frames_close_the_view_and_raise_DeviceDisConnect_once()
         {
             using (new TempDir())
@@ -167,6 +189,7 @@ namespace BiHuanClient.Tests
                 view.Close();
 
                 Assert.Equal(0, link.Receive(new byte[1]));
+                Assert.False(Ui.PumpUntil(() => Ui.Field<TcpListener>(armband, "_listener").Pending(), 1000), "the closed link connected again");
                 Assert.False(zhenlv.Enabled);
                 Assert.False(Ui.Field<Timer>(view, "timer").Enabled);
             }

@@ -46,11 +46,15 @@ namespace BiHuanClient.Renders
         }
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
         {
-            e.Graphics.DrawImage(Properties.Resources.head1, new System.Drawing.Rectangle(0, 0, this.Bounds.Width, this.Bounds.Height));
+            using (System.Drawing.Bitmap head1 = Properties.Resources.head1)
+            using (System.Drawing.Font font = new System.Drawing.Font("Arial", 12))
+            {
+                e.Graphics.DrawImage(head1, new System.Drawing.Rectangle(0, 0, this.Bounds.Width, this.Bounds.Height));
 
-            e.Graphics.DrawString(ZhenLV.ToString(), new System.Drawing.Font("Arial", 12), new System.Drawing.SolidBrush(System.Drawing.Color.White), this.Right - 420, this.Top + 40);
+                e.Graphics.DrawString(ZhenLV.ToString(), font, System.Drawing.Brushes.White, this.Right - 420, this.Top + 40);
 
-            e.Graphics.DrawString(MpuLv.ToString(), new System.Drawing.Font("Arial", 12), new System.Drawing.SolidBrush(System.Drawing.Color.White), this.Right - 40, this.Top + 40);
+                e.Graphics.DrawString(MpuLv.ToString(), font, System.Drawing.Brushes.White, this.Right - 40, this.Top + 40);
+            }
         }
         #endregion
     }

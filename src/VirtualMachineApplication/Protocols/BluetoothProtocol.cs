@@ -21,7 +21,9 @@ namespace VirtualMachineApplication.Protocols
             InTheHand.Net.Sockets.BluetoothClient bc = new InTheHand.Net.Sockets.BluetoothClient();
             InTheHand.Net.Bluetooth.BluetoothRadio.PrimaryRadio.Mode = InTheHand.Net.Bluetooth.RadioMode.Connectable;
             var brs = BluetoothRadio.AllRadios;
-            return bc.DiscoverDevices(10);
+            var devices = bc.DiscoverDevices(10);
+            bc.Close();
+            return devices;
         }
         #endregion
 
@@ -77,8 +79,8 @@ namespace VirtualMachineApplication.Protocols
             //开启线程运行数据接收
             Task.Factory.StartNew(() =>
             {
-                // The exit flag is checked only at the top of each pass. A Receive already blocked
-                // returns only when Close tears down the socket and it throws.
+                // The exit flag is checked at the top of each pass, and again when Receive throws,
+                // as a Receive already blocked does when Close tears down the socket.
                 while (true)
                 {
                     try
@@ -98,11 +100,15 @@ namespace VirtualMachineApplication.Protocols
                     }
                     catch (Exception)
                     {
+                        if (_exit)
+                        {
+                            break;
+                        }
                         try
                         {
                             // ReCount is never reset, so across the object's lifetime at most 4
                             // reconnects are tried. After that, failures only loop back into
-                            // Receive.
+                            // Receive, one pass per interval.
                             if (!bluetoothClient.Connected && reCount < 4)
                             {
                                 bluetoothClient.Connect(device.DeviceAddress, guid);
@@ -113,6 +119,7 @@ namespace VirtualMachineApplication.Protocols
                         {
                             MessageBox.Show("设备可能已经断开！");
                         }
+                        Thread.Sleep((int)IntervalMS);
                     }
                 }
             });

@@ -11,11 +11,12 @@ namespace VirtualMachineApplication.Protocols
     {
         #region 清空
         /// <summary>
-        /// Locks the Buffers object itself, while the count and get methods lock each list.
+        /// Takes both list locks, the ones the count, get and add methods take.
         /// </summary>
         public void Clear()
         {
-            lock (this)
+            lock (_jidians)
+            lock (_mpus)
             {
                 _jidians.Clear();
                 _mpus.Clear();
@@ -95,8 +96,14 @@ namespace VirtualMachineApplication.Protocols
             {
                 return;
             }
-            _jidians.AddRange(data.jiDianFrames);
-            _mpus.AddRange(data.mPU9250Frames);
+            lock (_jidians)
+            {
+                _jidians.AddRange(data.jiDianFrames);
+            }
+            lock (_mpus)
+            {
+                _mpus.AddRange(data.mPU9250Frames);
+            }
         }
 
         private List<ProbufferDatas.JiDianFrame> _jidians = new List<ProbufferDatas.JiDianFrame>();

@@ -258,11 +258,14 @@ namespace VirtualMachineApplication.Protocols
         #region 重置流量统计
         public void ResetTotal()
         {
-            _total = 0;
-            _jiDianTotal = 0;
-            _mpuTotal = 0;
-            _imu = 0;
-            _dian = 0;
+            lock (_buffer)
+            {
+                _total = 0;
+                _jiDianTotal = 0;
+                _mpuTotal = 0;
+                _imu = 0;
+                _dian = 0;
+            }
         }
         #endregion
 
@@ -272,7 +275,10 @@ namespace VirtualMachineApplication.Protocols
         /// </summary>
         public void RestartCount()
         {
-            _count = 0;
+            lock (_buffer)
+            {
+                _count = 0;
+            }
         }
         #endregion
 
