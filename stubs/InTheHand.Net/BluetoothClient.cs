@@ -77,13 +77,14 @@ namespace InTheHand.Net.Sockets
         }
 
         /// <summary>
-        /// Drops the socket as well, so a closed client is not Connected (Mono's Socket still says
-        /// Connected after Close).
+        /// Drops the socket before closing it, so a closed client is not Connected, not even to a
+        /// Receive that the close wakes (Mono's Socket still says Connected after Close).
         /// </summary>
         public void Close()
         {
-            Client?.Close();
+            var socket = Client;
             Client = null;
+            socket?.Close();
         }
     }
 }

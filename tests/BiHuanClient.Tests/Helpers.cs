@@ -142,13 +142,15 @@ namespace BiHuanClient.Tests
 
         /// <summary>
         /// Connects a BluetoothProtocol to the armband listener and hands it to a shown ShowView.
+        /// Disposing the view closes the link too, so its receive loop gives its pool thread back.
         /// </summary>
         public static ShowView OpenView(ArmbandListener armband, out BluetoothProtocol protocol, out Socket link)
         {
-            protocol = new BluetoothProtocol();
+            var opened = protocol = new BluetoothProtocol();
             Assert.True(protocol.Connect(new BluetoothDeviceInfo(BluetoothAddress.Parse(ArmbandListener.Address)), BluetoothService.SerialPort));
             link = armband.Accept();
             var view = new ShowView();
+            view.Disposed += (s, e) => opened.Close();
             view.SetProtocol(protocol);
             view.Show();
             return view;

@@ -185,6 +185,9 @@ namespace BiHuanClient.Tests
             {
                 var zhenlv = Ui.Field<Timer>(view, "zhenlv");
                 Assert.True(zhenlv.Enabled);
+                // The receive loop has taken a packet and waits in Receive for the next.
+                new Packets(view, link).Send(Frames.Emg(1));
+                Ui.PumpUntil(() => false, 100);
 
                 view.Close();
 
