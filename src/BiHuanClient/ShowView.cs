@@ -22,19 +22,19 @@ namespace BiHuanClient
         private long start = 1000;
         private long end = 1500;
         private System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
-        private VideoControl ffff = new VideoControl();
+        private VideoControl videoControl = new VideoControl();
         public ShowView()
         {
             InitializeComponent();
             panel1.BackColor = Color.FromArgb(1, 2, 7);
-            UserControl1 dd = new UserControl1();
-            dd.Dock = DockStyle.Fill;
+            UserControl1 header = new UserControl1();
+            header.Dock = DockStyle.Fill;
             button1.Des = "开始采集";
             button2.Des = "暂停";
             label1.ForeColor = Color.White;
             label2.ForeColor = Color.White;
             checkBox1.ForeColor = Color.White;
-            paneltop.Controls.Add(dd);
+            paneltop.Controls.Add(header);
             SetProgressVisible(false);
             countControl1.Count = 0;
             countControl1.Visible = false;
@@ -43,12 +43,12 @@ namespace BiHuanClient
             myProgreesBar1.LineColor = Color.FromArgb(251, 151, 43);
             myProgreesBar1.ForeColor = Color.FromArgb(251, 151, 43);
 
-            ffff.Left = 10;
-            ffff.Top= button2.Bottom + 50;
-            ffff.Width = 256;
-            ffff.Height = 192;
-            panel1.Controls.Add(ffff);
-            ffff.Open();
+            videoControl.Left = 10;
+            videoControl.Top= button2.Bottom + 50;
+            videoControl.Width = 256;
+            videoControl.Height = 192;
+            panel1.Controls.Add(videoControl);
+            videoControl.Open();
             sw.Start();
             // Recording cycle state machine, ticking about every 10 ms. status=false is the
             // waiting phase (counts down _interval) and status=true is the capture phase (counts
@@ -73,7 +73,7 @@ namespace BiHuanClient
                             FileSystem.Instance.SerializeMpu(_bluetoothProtocol.Device.Desc, buffer.GetMpuFrames());
                             if (video)
                             {
-                                ffff.Flush();
+                                videoControl.Flush();
                             }
                             count++;
                             UpdateCount();
@@ -95,8 +95,8 @@ namespace BiHuanClient
                                 // sw has not been restarted yet, so this is _interval minus the
                                 // capture time just spent and is usually clamped to 0 by
                                 // SetProgress.
-                                float sss = _interval - (int)sw.ElapsedMilliseconds;
-                                SetProgress(sss, sss + ":" + (sss % Unit).ToString());
+                                float remaining = _interval - (int)sw.ElapsedMilliseconds;
+                                SetProgress(remaining, remaining + ":" + (remaining % Unit).ToString());
                             });
                             status = false;
                             sw.Restart();
@@ -128,7 +128,7 @@ namespace BiHuanClient
                             sw.Restart();
                             if (video)
                             {
-                                ffff.SetFile(t.ToString("yyMMdd_HH-mm-ss") + ".mp4");
+                                videoControl.SetFile(t.ToString("yyMMdd_HH-mm-ss") + ".mp4");
                             }
                         }
                     }
@@ -157,8 +157,8 @@ namespace BiHuanClient
                             }
                             // Remaining wait in ms, e.g. interval 5000 and elapsed 1200 gives
                             // 3800, shown as "3:800".
-                            float sss = _interval - sw.ElapsedMilliseconds;
-                            SetProgress(sss, ((int)sss / Unit).ToString() + ":" + ((int)(sss) % Unit).ToString());
+                            float remaining = _interval - sw.ElapsedMilliseconds;
+                            SetProgress(remaining, ((int)remaining / Unit).ToString() + ":" + ((int)(remaining) % Unit).ToString());
                             curIndex -= timer.Interval;
                         }
                     }
@@ -232,11 +232,11 @@ namespace BiHuanClient
                         this.Close();
                         DeviceDisConnect.Invoke();
                     }
-                    dd.ZhenLV = probuffer.JiDianTotal;
-                    dd.MpuLv = probuffer.MpuTotal;
-                    dd.ImuLv = probuffer.Imu;
-                    dd.Dian = probuffer.Dian;
-                    dd.Invalidate(false);
+                    header.ZhenLV = probuffer.JiDianTotal;
+                    header.MpuLv = probuffer.MpuTotal;
+                    header.ImuLv = probuffer.Imu;
+                    header.Dian = probuffer.Dian;
+                    header.Invalidate(false);
                     // Totals are reset after display, so each value shown is a count per second.
                     probuffer.ResetTotal();
                     probuffer.cache();
@@ -342,7 +342,7 @@ namespace BiHuanClient
             };
             this.SizeChanged += (s, e) =>
             {
-                dd.Invalidate(false);
+                header.Invalidate(false);
             };
             // Closing stops the link and the timer loop before FormClosed finishes the cleanup.
             Closing += (s, e) =>
@@ -442,7 +442,7 @@ namespace BiHuanClient
                 pathSelector.ShowDialog();
                 FileSystem.Instance.GetDeviceFileSyste(_bluetoothProtocol.Device.Desc).DevicePathName = dir + "/" + pathSelector.SelectedDirectory;
                
-                ffff.Dir = "./data/" + dir + "/" + pathSelector.SelectedDirectory + "/video";
+                videoControl.Dir = "./data/" + dir + "/" + pathSelector.SelectedDirectory + "/video";
                 pathSelector.Dispose();
                 count = 0;
                 UpdateCount();
@@ -465,7 +465,7 @@ namespace BiHuanClient
                 timer.Enabled = false;
                 if (video)
                 {
-                    ffff.Flush();
+                    videoControl.Flush();
                 }
                 countControl1.Visible = false;
                 FileSystem.Instance.GetDeviceFileSyste(_bluetoothProtocol.Device.Desc).UpdatePath();
@@ -599,7 +599,7 @@ namespace BiHuanClient
 
         private void ShowView_FormClosing(object sender, FormClosingEventArgs e)
         {
-            ffff.FormClosing();
+            videoControl.FormClosing();
         }
     }
 }

@@ -122,7 +122,7 @@ namespace BiHuanClient.Tests
                 // Recording on with 视频采集 checked, in a capture whose video file is open.
                 typeof(ShowView).GetField("caiji", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, true);
                 Ui.Field<CheckBox>(view, "checkBox1").Checked = true;
-                var video = Ui.Field<AforgeDemo.VideoControl>(view, "ffff");
+                var video = Ui.Field<AforgeDemo.VideoControl>(view, "videoControl");
                 video.Dir = Path.Combine(dir.Path, "video");
                 video.SetFile("cut.mp4");
                 var file = new FileInfo(Path.Combine(video.Dir, "cut.mp4"));
