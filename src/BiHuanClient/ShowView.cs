@@ -38,7 +38,7 @@ namespace BiHuanClient
             SetProgressVisible(false);
             countControl1.Count = 0;
             countControl1.Visible = false;
-            countControl1.ForeColor = green;
+            countControl1.ForeColor = blue;
             timer.Interval = 10;
             myProgreesBar1.LineColor = Color.FromArgb(251, 151, 43);
             myProgreesBar1.ForeColor = Color.FromArgb(251, 151, 43);
@@ -115,8 +115,8 @@ namespace BiHuanClient
                             probuffer.RestartCount();
                             SafeThreaCall(() =>
                             {
-                                myProgreesBar1.ForeColor = green;
-                                myProgreesBar1.LineColor = green;
+                                myProgreesBar1.ForeColor = blue;
+                                myProgreesBar1.LineColor = blue;
                                 SetRange(0, _length);
                                 SetProgress(sw.ElapsedMilliseconds, (sw.ElapsedMilliseconds / Unit).ToString() + ":" + (sw.ElapsedMilliseconds % Unit).ToString());
                             });
@@ -181,16 +181,16 @@ namespace BiHuanClient
             map.InitlizeXYRange(start, end, -1, 1);
             VerticalRegion region1 = new VerticalRegion();
             LineRenderer axc = new LineRenderer() { Name = "xac", Text = "X", LineColor = cheng };
-            LineRenderer ayc= new LineRenderer() { Name = "yac", Text = "Y", LineColor = Yellow };
-            LineRenderer azc= new LineRenderer() { Name = "zac", Text = "Z", LineColor = green };
+            LineRenderer ayc= new LineRenderer() { Name = "yac", Text = "Y", LineColor = green };
+            LineRenderer azc= new LineRenderer() { Name = "zac", Text = "Z", LineColor = blue };
             region1.Add(axc);
             region1.Add(ayc);
             region1.Add(azc);
 
             VerticalRegion region2 = new VerticalRegion();
             LineRenderer axn = new LineRenderer() { Name = "xan", Text = "X", LineColor = cheng };
-            LineRenderer ayn = new LineRenderer() { Name = "yan", Text = "Y", LineColor = Yellow };
-            LineRenderer azn = new LineRenderer() { Name = "zan", Text = "Z", LineColor = green };
+            LineRenderer ayn = new LineRenderer() { Name = "yan", Text = "Y", LineColor = green };
+            LineRenderer azn = new LineRenderer() { Name = "zan", Text = "Z", LineColor = blue };
             region2.Add(axn);
             region2.Add(ayn);
             region2.Add(azn);
@@ -566,8 +566,8 @@ namespace BiHuanClient
         private bool _existCaiji;
         private bool caiji;
         private bool video;
-        public static Color green = Color.FromArgb(78, 182, 232);
-        public static Color Yellow = Color.FromArgb(115, 241, 95);
+        public static Color blue = Color.FromArgb(78, 182, 232);
+        public static Color green = Color.FromArgb(115, 241, 95);
         public static Color cheng = Color.FromArgb(251, 151,43);
 
         protected override void OnKeyDown(KeyEventArgs e)
