@@ -331,15 +331,15 @@ namespace VirtualMachineApplication.Protocols
             /// </summary>
             public MPU9250Frame(byte[] bytes, int start, int end, string time_now)
             {
-                XAccelerate = GuiYi(ConvertBytesToFloat(bytes[start], bytes[start + 1]));
-                YAccelerate = GuiYi(ConvertBytesToFloat(bytes[start + 2], bytes[start + 3]));
-                ZAccelerate = GuiYi(ConvertBytesToFloat(bytes[start + 4], bytes[start + 5]));
-                XAngleSpeed = GuiYi(ConvertBytesToFloat(bytes[start + 6], bytes[start + 7]));
-                YAngleSpeed = GuiYi(ConvertBytesToFloat(bytes[start + 8], bytes[start + 9]));
-                ZAngleSpeed = GuiYi(ConvertBytesToFloat(bytes[start + 10], bytes[start + 11]));
-                XMagnetometer = GuiYi(ConvertBytesToFloat(bytes[start + 12], bytes[start + 13]));
-                YMagnetometer = GuiYi(ConvertBytesToFloat(bytes[start + 14], bytes[start + 15]));
-                ZMagnetometer = GuiYi(ConvertBytesToFloat(bytes[start + 16], bytes[start + 17]));
+                XAccelerate = ToSigned(ConvertBytesToFloat(bytes[start], bytes[start + 1]));
+                YAccelerate = ToSigned(ConvertBytesToFloat(bytes[start + 2], bytes[start + 3]));
+                ZAccelerate = ToSigned(ConvertBytesToFloat(bytes[start + 4], bytes[start + 5]));
+                XAngleSpeed = ToSigned(ConvertBytesToFloat(bytes[start + 6], bytes[start + 7]));
+                YAngleSpeed = ToSigned(ConvertBytesToFloat(bytes[start + 8], bytes[start + 9]));
+                ZAngleSpeed = ToSigned(ConvertBytesToFloat(bytes[start + 10], bytes[start + 11]));
+                XMagnetometer = ToSigned(ConvertBytesToFloat(bytes[start + 12], bytes[start + 13]));
+                YMagnetometer = ToSigned(ConvertBytesToFloat(bytes[start + 14], bytes[start + 15]));
+                ZMagnetometer = ToSigned(ConvertBytesToFloat(bytes[start + 16], bytes[start + 17]));
 
                 this.time_now = time_now;
             }
@@ -417,7 +417,7 @@ namespace VirtualMachineApplication.Protocols
             /// </summary>
             /// <param name="value"></param>
             /// <returns></returns>
-            private float GuiYi(float value)
+            private float ToSigned(float value)
             {
                 if (value > 32767f)
                 {
