@@ -43,7 +43,7 @@ namespace BiHuanClient
             int halfHeight = this.Height / 2;
             // Value is not offset by Minimum; SetRange always uses 0 as the minimum. If Maximum
             // equals Minimum the result is infinity or NaN, and the catch below skips the arc.
-            float per = ((float)Value) / (Maximum - Minimum);
+            float per = Value / (Maximum - Minimum);
             try
             {
                 using (var pen = new Pen(LineColor, LineWidth))

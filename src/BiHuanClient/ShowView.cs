@@ -95,7 +95,7 @@ namespace BiHuanClient
                                 // sw has not been restarted yet, so this is _interval minus the
                                 // capture time just spent and is usually clamped to 0 by
                                 // SetProgress.
-                                float remaining = _interval - (int)sw.ElapsedMilliseconds;
+                                float remaining = _interval - sw.ElapsedMilliseconds;
                                 SetProgress(remaining, remaining + ":" + (remaining % Unit).ToString());
                             });
                             status = false;
@@ -158,7 +158,7 @@ namespace BiHuanClient
                             // Remaining wait in ms, e.g. interval 5000 and elapsed 1200 gives
                             // 3800, shown as "3:800".
                             float remaining = _interval - sw.ElapsedMilliseconds;
-                            SetProgress(remaining, ((int)remaining / Unit).ToString() + ":" + ((int)(remaining) % Unit).ToString());
+                            SetProgress(remaining, ((int)remaining / Unit).ToString() + ":" + ((int)remaining % Unit).ToString());
                             curIndex -= timer.Interval;
                         }
                     }
@@ -378,13 +378,11 @@ namespace BiHuanClient
         {
             timer.Enabled = true;
             _existCaiji = false;
-            bool s = float.TryParse(textBoxInterval.Text, out float interval);
-            if (!s)
+            if (!float.TryParse(textBoxInterval.Text, out float interval))
             {
                 return;
             }
-            bool s1 = float.TryParse(textBoxLength.Text, out float length);
-            if (!s1)
+            if (!float.TryParse(textBoxLength.Text, out float length))
             {
                 return;
             }
@@ -420,7 +418,7 @@ namespace BiHuanClient
         /// </summary>
         private float CalX(int count, int index, float right, float length)
         {
-            return (index + 1) * (float)1 / ((float)count) * length + right;
+            return (index + 1) / (float)count * length + right;
         }
         /// <summary>
         /// Toggles recording. Starting asks for a folder, resets the cycle count and starts the

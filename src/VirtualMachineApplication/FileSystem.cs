@@ -82,7 +82,7 @@ namespace VirtualMachineApplication
                 }
                 return dir;
             }
-            catch (Exception e) {
+            catch (Exception) {
                 // Returns null instead of throwing, so callers must check the result.
                 return null;
             }

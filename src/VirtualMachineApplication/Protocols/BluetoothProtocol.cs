@@ -14,13 +14,12 @@ namespace VirtualMachineApplication.Protocols
         #region 搜索
         /// <summary>
         /// Puts the primary radio into connectable mode before discovery and returns at most 10
-        /// devices. The radio list read just before is not used by the result.
+        /// devices.
         /// </summary>
         public static BluetoothDeviceInfo[] Search()
         {
             InTheHand.Net.Sockets.BluetoothClient bc = new InTheHand.Net.Sockets.BluetoothClient();
             InTheHand.Net.Bluetooth.BluetoothRadio.PrimaryRadio.Mode = InTheHand.Net.Bluetooth.RadioMode.Connectable;
-            var brs = BluetoothRadio.AllRadios;
             var devices = bc.DiscoverDevices(10);
             bc.Close();
             return devices;
@@ -115,7 +114,7 @@ namespace VirtualMachineApplication.Protocols
                                 reCount++;
                             }
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
                             MessageBox.Show("设备可能已经断开！");
                         }

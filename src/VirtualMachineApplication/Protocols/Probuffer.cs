@@ -184,7 +184,7 @@ namespace VirtualMachineApplication.Protocols
                 }
 
                 //取数包
-                var subList = _buffer.GetRange(beginIndex, index - beginIndex + 1); ;
+                var subList = _buffer.GetRange(beginIndex, index - beginIndex + 1);
                 data.SetBytes(subList.ToArray(),time_now);
 
                 //清除多余数据

@@ -217,8 +217,7 @@ namespace VirtualMachineApplication.Protocols
                 for (int i = start; i < end; i++)
                 {
                     var value = ConvertBytesToFloat(bytes[i], bytes[++i]);
-                    var value_newflag = GuiYi(value);
-                    values.Add(value_newflag);
+                    values.Add(GuiYi(value));
 
                     this.time_now = time_now;
                 }
@@ -239,7 +238,7 @@ namespace VirtualMachineApplication.Protocols
                 {
                     if (max < values[i])
                     {
-                        max = (double)values[i];
+                        max = values[i];
                     }
                 }
                 return (float)max;
