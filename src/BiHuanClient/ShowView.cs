@@ -40,8 +40,8 @@ namespace BiHuanClient
             countControl1.Visible = false;
             countControl1.ForeColor = blue;
             timer.Interval = 10;
-            myProgreesBar1.LineColor = Color.FromArgb(251, 151, 43);
-            myProgreesBar1.ForeColor = Color.FromArgb(251, 151, 43);
+            myProgreesBar1.LineColor = cheng;
+            myProgreesBar1.ForeColor = cheng;
 
             videoControl.Left = 10;
             videoControl.Top= button2.Bottom + 50;
@@ -213,7 +213,7 @@ namespace BiHuanClient
             bottomMap.AddRegion(region2);
             // Motion-sensor value range is ±20000.
             bottomMap.InitlizeXYRange(start, end, -20000, 20000);
-            zhenlv.Interval = 1000;
+            zhenlv.Interval = Unit;
             probuffer.ResetTotal();
             if (File.Exists("frame_num1.txt")) File.Delete("frame_num1.txt");
             if (File.Exists("frame_num2.txt")) File.Delete("frame_num2.txt");

@@ -16,7 +16,7 @@ namespace VirtualMachineApplication
         {
             DateTime dtStart = new DateTime(1970, 1, 1, 0, 0, 0, 0);
             // 10,000 ticks make one millisecond, so one second past the epoch gives 1000.
-            return (time.Ticks - dtStart.Ticks) / 10000;
+            return (time.Ticks - dtStart.Ticks) / TimeSpan.TicksPerMillisecond;
         }
     }
 }
