@@ -58,7 +58,7 @@ namespace BiHuanClient
                 try
                 {
                     //小于0不采集
-                    if (_interval < 0 || _existCaiji)
+                    if (_interval < 0 || _exitCaiji)
                     {
                         return;
                     }
@@ -348,7 +348,7 @@ namespace BiHuanClient
             Closing += (s, e) =>
             {
                 _bluetoothProtocol?.Close();
-                _existCaiji = true;
+                _exitCaiji = true;
             };
             FormClosed += (s, e) =>
             {
@@ -358,7 +358,7 @@ namespace BiHuanClient
                 }
                 _bluetoothProtocol?.Close();
                 zhenlv.Enabled = false;
-                _existCaiji = true;
+                _exitCaiji = true;
                 timer.Enabled = false;
             };
             KeyPreview = true;
@@ -377,7 +377,7 @@ namespace BiHuanClient
         private void StartSerializeData()
         {
             timer.Enabled = true;
-            _existCaiji = false;
+            _exitCaiji = false;
             if (!float.TryParse(textBoxInterval.Text, out float interval))
             {
                 return;
@@ -459,7 +459,7 @@ namespace BiHuanClient
 
                 SetProgressVisible(false);
                 SetSettingVisible(true);
-                _existCaiji = true;
+                _exitCaiji = true;
                 timer.Enabled = false;
                 if (video)
                 {
@@ -561,7 +561,7 @@ namespace BiHuanClient
         private int _disConnectCount;
         BluetoothProtocol _bluetoothProtocol;
         private bool status;
-        private bool _existCaiji;
+        private bool _exitCaiji;
         private bool caiji;
         private bool video;
         public static Color blue = Color.FromArgb(78, 182, 232);

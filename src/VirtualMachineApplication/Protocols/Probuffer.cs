@@ -48,7 +48,7 @@ namespace VirtualMachineApplication.Protocols
                 int _imuCount = 0;
                 int _dianCount = 0;
                 int type = -1;
-                int index_tmp = 0;
+                int frameLength = 0;
                 uint frameNumbers = 0;
 
                 #region 直接检索最后一个帧
@@ -73,7 +73,7 @@ namespace VirtualMachineApplication.Protocols
                         {
                             break;
                         }
-                        index_tmp = _buffer[i];
+                        frameLength = _buffer[i];
                         i++;
                         // Needs the 4 frame-number bytes at i..i+3 inside the buffer; otherwise
                         // the partial header waits for more data.
@@ -88,7 +88,7 @@ namespace VirtualMachineApplication.Protocols
                         frameNumbers = BitConverter.ToUInt32(_bytes, 0);
                         // Skips by the length byte counted from the frame-number start, so EE EE
                         // inside the payload is not taken as a terminator.
-                        i += index_tmp;
+                        i += frameLength;
                         if (i >= _buffer.Count - 1)
                         {
                             break;
@@ -109,7 +109,7 @@ namespace VirtualMachineApplication.Protocols
                         {
                             break;
                         }
-                        index_tmp = _buffer[i];
+                        frameLength = _buffer[i];
                         i++;
                         if (i >= _buffer.Count - 1 - 2)
                         {
@@ -118,7 +118,7 @@ namespace VirtualMachineApplication.Protocols
                         byte[] _bytes = new byte[] { _buffer[i], _buffer[i + 1], _buffer[i + 2], _buffer[i + 3] };
                         Array.Reverse(_bytes, 0, 4);
                         frameNumbers = BitConverter.ToUInt32(_bytes, 0);
-                        i += index_tmp;
+                        i += frameLength;
                         if (i >= _buffer.Count - 1)
                         {
                             break;
