@@ -79,7 +79,7 @@ namespace BiHuanClient
                             UpdateCount();
                             // Reset the countdown, e.g. interval 5 s gives curIndex = 5000.
                             curIndex = _interval;
-                            SafeThreaCall(() =>
+                            SafeThreadCall(() =>
                             {
                                 myProgreesBar1.ForeColor = cheng;
                                 myProgreesBar1.LineColor = cheng;
@@ -113,7 +113,7 @@ namespace BiHuanClient
                             curIndex = 0;
                             buffer.Clear();
                             probuffer.RestartCount();
-                            SafeThreaCall(() =>
+                            SafeThreadCall(() =>
                             {
                                 myProgreesBar1.ForeColor = blue;
                                 myProgreesBar1.LineColor = blue;
@@ -175,10 +175,10 @@ namespace BiHuanClient
 
             var regions = new List<Region>();
             var renderers = new List<LineRenderer>();
-            bool initlizejidian = false;
+            bool initializejidian = false;
             // X window 1000..1500 is shared by both maps; incoming points are placed to the right
             // of XMax and the view is panned left.
-            map.InitlizeXYRange(start, end, -1, 1);
+            map.InitializeXYRange(start, end, -1, 1);
             VerticalRegion region1 = new VerticalRegion();
             LineRenderer axc = new LineRenderer() { Name = "xac", Text = "X", LineColor = cheng };
             LineRenderer ayc= new LineRenderer() { Name = "yac", Text = "Y", LineColor = green };
@@ -212,7 +212,7 @@ namespace BiHuanClient
             bottomMap.AddRegion(region1);
             bottomMap.AddRegion(region2);
             // Motion-sensor value range is ±20000.
-            bottomMap.InitlizeXYRange(start, end, -20000, 20000);
+            bottomMap.InitializeXYRange(start, end, -20000, 20000);
             zhenlv.Interval = Unit;
             probuffer.ResetTotal();
             if (File.Exists("frame_num1.txt")) File.Delete("frame_num1.txt");
@@ -264,23 +264,23 @@ namespace BiHuanClient
                     {
                         return;
                     }
-                    SafeThreaCall(() =>//这是分析的时候展示出来的
+                    SafeThreadCall(() =>//这是分析的时候展示出来的
                     {
                      
                         var Count = e.Datas.jiDianFrames.Count;
                         var jiDianFrames = e.Datas.jiDianFrames;
-                        float stepLegth = _bluetoothProtocol.IntervalMS;
+                        float stepLength = _bluetoothProtocol.IntervalMS;
 						for (int i = 0; i < Count; i++)
                         {
                             // The channel layout is fixed from the first frame that has values; an
                             // empty first frame leaves it unset until one with values arrives.
-                            if (jidianelements == 0 && !initlizejidian)
+                            if (jidianelements == 0 && !initializejidian)
                             {
                                 jidianelements = jiDianFrames[i].values.Count;
 
                                 if (jidianelements > 0)
                                 {
-                                    initlizejidian = true;
+                                    initializejidian = true;
                                     for (int j = 0; j < jidianelements; j++)
                                     {
                                         Region region = new Region();
@@ -295,7 +295,7 @@ namespace BiHuanClient
                                     {
                                         map.ColumnCount = 4;
                                     }
-                                    map.InitlizeXYRange(start, end, -2000, 2000);
+                                    map.InitializeXYRange(start, end, -2000, 2000);
                                 }
                             }
                             // Frames whose channel count differs from the layout are not drawn.
@@ -303,30 +303,30 @@ namespace BiHuanClient
                             {
                                 for (int j = 0; j < renderers.Count; j++)
                                 {
-                                    renderers[j].Add(new PointF(CalX(Count, i, (float)regions[j].XMax, stepLegth),  jiDianFrames[i].values[j]));
+                                    renderers[j].Add(new PointF(CalX(Count, i, (float)regions[j].XMax, stepLength),  jiDianFrames[i].values[j]));
                                 }
                             }
                         }
                         // Shift by one packet interval so the newest points stay on the right
                         // edge.
-                        map.PanLeft(stepLegth);
+                        map.PanLeft(stepLength);
                         map.Invalidate(false);
                         var Count2 = e.Datas.mPU9250Frames.Count;
                         var mPU9250Frames = e.Datas.mPU9250Frames;
                         for (int i = 0; i < Count2; i++)
                         {
-                            axc.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLegth), mPU9250Frames[i].XAccelerate));
-                            ayc.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLegth), mPU9250Frames[i].YAccelerate));
-                            azc.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLegth),mPU9250Frames[i].ZAccelerate));
-                            axn.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLegth), mPU9250Frames[i].XAngleSpeed));
-                            ayn.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLegth), mPU9250Frames[i].YAngleSpeed));
-                            azn.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLegth), mPU9250Frames[i].ZAngleSpeed));
-                            axm.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLegth), mPU9250Frames[i].XMagnetometer));
-                            aym.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLegth), mPU9250Frames[i].YMagnetometer));
-                            azm.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLegth), mPU9250Frames[i].ZMagnetometer));
+                            axc.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLength), mPU9250Frames[i].XAccelerate));
+                            ayc.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLength), mPU9250Frames[i].YAccelerate));
+                            azc.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLength),mPU9250Frames[i].ZAccelerate));
+                            axn.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLength), mPU9250Frames[i].XAngleSpeed));
+                            ayn.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLength), mPU9250Frames[i].YAngleSpeed));
+                            azn.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLength), mPU9250Frames[i].ZAngleSpeed));
+                            axm.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLength), mPU9250Frames[i].XMagnetometer));
+                            aym.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLength), mPU9250Frames[i].YMagnetometer));
+                            azm.Add(new PointF(CalX(Count2, i, (float)region1.XMax, stepLength), mPU9250Frames[i].ZMagnetometer));
                            
                         }
-                        bottomMap.PanLeft(stepLegth);
+                        bottomMap.PanLeft(stepLength);
                         bottomMap.Invalidate(false);
                     });
                     // Frames are buffered only while recording is on. The timer decides which part
@@ -433,12 +433,12 @@ namespace BiHuanClient
             if (caiji)
             {
                 PathSelector pathSelector = new PathSelector();
-                pathSelector.SelectedDirectory = FileSystem.Instance.GetDeviceFileSyste(_bluetoothProtocol.Device.Desc).GetActualPath();
+                pathSelector.SelectedDirectory = FileSystem.Instance.GetDeviceFileSystem(_bluetoothProtocol.Device.Desc).GetActualPath();
                 // The folder for this device is taken before the dialog opens. The chosen
                 // subfolder is then added to it for both data and video paths.
                 var dir = DeviceFilesystem.HandleDir(_bluetoothProtocol.Device.Desc);
                 pathSelector.ShowDialog();
-                FileSystem.Instance.GetDeviceFileSyste(_bluetoothProtocol.Device.Desc).DevicePathName = dir + "/" + pathSelector.SelectedDirectory;
+                FileSystem.Instance.GetDeviceFileSystem(_bluetoothProtocol.Device.Desc).DevicePathName = dir + "/" + pathSelector.SelectedDirectory;
                
                 videoControl.Dir = "./data/" + dir + "/" + pathSelector.SelectedDirectory + "/video";
                 pathSelector.Dispose();
@@ -466,8 +466,8 @@ namespace BiHuanClient
                     videoControl.Flush();
                 }
                 countControl1.Visible = false;
-                FileSystem.Instance.GetDeviceFileSyste(_bluetoothProtocol.Device.Desc).UpdatePath();
-                FileSystem.Instance.GetDeviceFileSyste(_bluetoothProtocol.Device.Desc).AppendCount(count);
+                FileSystem.Instance.GetDeviceFileSystem(_bluetoothProtocol.Device.Desc).UpdatePath();
+                FileSystem.Instance.GetDeviceFileSystem(_bluetoothProtocol.Device.Desc).AppendCount(count);
             }
         }
 
@@ -498,7 +498,7 @@ namespace BiHuanClient
         /// Runs action on the UI thread and blocks until it finishes. Exceptions are swallowed,
         /// including calls made while the form is closing.
         /// </summary>
-        public void SafeThreaCall(Action action)
+        public void SafeThreadCall(Action action)
         {
             try
             {

@@ -45,7 +45,7 @@ namespace VirtualMachineApplication
                 return HandleDir("./data/" + DevicePathName );
             }
         }
-        String _currentjidainFile;
+        String _currentjidianFile;
         String _currentmpuFile;
         DateTime _fileTime;
         public void SetFileTime(DateTime time) {
@@ -89,10 +89,10 @@ namespace VirtualMachineApplication
             {
                 Directory.CreateDirectory(mpuDir);
             }
-            UpdateCurrentFile(jidianDir, ref _currentjidainFile);
+            UpdateCurrentFile(jidianDir, ref _currentjidianFile);
             UpdateCurrentFile(mpuDir, ref _currentmpuFile);
             
-            data.SerializeDatas(_currentjidainFile, _currentmpuFile);
+            data.SerializeDatas(_currentjidianFile, _currentmpuFile);
         }
 
         public void SerializeJiDian(List<Protocols.ProbufferDatas.JiDianFrame> datas) {
@@ -108,8 +108,8 @@ namespace VirtualMachineApplication
                 Directory.CreateDirectory(jidianDir);
             }
 
-            UpdateCurrentFile(jidianDir, ref _currentjidainFile);
-            String JiDianPath = Path.GetFullPath(_currentjidainFile);
+            UpdateCurrentFile(jidianDir, ref _currentjidianFile);
+            String JiDianPath = Path.GetFullPath(_currentjidianFile);
             // Creates the file with shared read/write access first, then appends through a
             // separate writer.
             if (!File.Exists(JiDianPath)) {

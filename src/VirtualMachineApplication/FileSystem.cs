@@ -66,7 +66,7 @@ namespace VirtualMachineApplication
 
             _baseFolder = DateTime.Now.ToString("yyMMdd_HHmmss");
         }
-        public DeviceFilesystem GetDeviceFileSyste(String device) {
+        public DeviceFilesystem GetDeviceFileSystem(String device) {
 
             try
             {

@@ -22,7 +22,7 @@ namespace BiHuanClient.Tests
         {
             using (new TempDir())
             {
-                FileSystem.Instance.GetDeviceFileSyste(Device).DevicePathName = DeviceFilesystem.HandleDir(Device) + "/run";
+                FileSystem.Instance.GetDeviceFileSystem(Device).DevicePathName = DeviceFilesystem.HandleDir(Device) + "/run";
                 FileSystem.Instance.CreateNewBaseFolder();
                 var datas = Frames.Parse(Frames.Emg(1), Frames.Mpu(1), Frames.Emg(2));
                 string time = datas.jiDianFrames[0].time_now;
@@ -77,7 +77,7 @@ namespace BiHuanClient.Tests
         {
             using (new TempDir())
             {
-                var files = FileSystem.Instance.GetDeviceFileSyste(Device);
+                var files = FileSystem.Instance.GetDeviceFileSystem(Device);
                 files.DevicePathName = DeviceFilesystem.HandleDir(Device) + "/early";
 
                 files.UpdatePath();

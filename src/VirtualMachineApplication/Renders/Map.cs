@@ -56,7 +56,7 @@ namespace VirtualMachineApplication.Renders
         /// <summary>
         /// Gives every region the same window; regions added later keep their own.
         /// </summary>
-        public void InitlizeXYRange(float xmin, float xMax, float ymin, float ymax) {
+        public void InitializeXYRange(float xmin, float xMax, float ymin, float ymax) {
             for (int i = 0; i < _regions.Count; i++) {
                 _regions[i].XMax = xMax;
                 _regions[i].XMin = xmin;
