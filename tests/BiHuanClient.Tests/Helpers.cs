@@ -141,6 +141,14 @@ namespace BiHuanClient.Tests
         }
 
         /// <summary>
+        /// A key pressed on the control, as Control.OnKeyDown receives it.
+        /// </summary>
+        public static void Press(Control control, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
+        /// <summary>
         /// Connects a BluetoothProtocol to the armband listener and hands it to a shown ShowView.
         /// Disposing the view closes the link too, so its receive loop gives its pool thread back.
         /// </summary>

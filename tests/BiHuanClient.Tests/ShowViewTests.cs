@@ -105,7 +105,7 @@ namespace BiHuanClient.Tests
                 Assert.Equal(xMax, lower[0].XMax);
                 Assert.Equal(new[] { 1, 1 }, new[] { buffer.JiDianCount, buffer.MpusCount });
 
-                typeof(ShowView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { new KeyEventArgs(Keys.Space) });
+                Ui.Press(view, Keys.Space);
                 packets.Send(Frames.Emg(3), Frames.Mpu(3));
                 Assert.Equal(xMax + protocol.IntervalMS, lower[0].XMax, 3);
                 Assert.Equal(new[] { 2, 2 }, new[] { buffer.JiDianCount, buffer.MpusCount });
@@ -128,7 +128,7 @@ namespace BiHuanClient.Tests
                 var file = new FileInfo(Path.Combine(video.Dir, "cut.mp4"));
                 Assert.True(Ui.PumpUntil(() => { file.Refresh(); return file.Exists && file.Length > 0; }));
 
-                typeof(ShowView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { new KeyEventArgs(Keys.Enter) });
+                Ui.Press(view, Keys.Enter);
                 file.Refresh();
                 long stopped = file.Length;
                 Ui.PumpUntil(() => false, 300);
@@ -149,7 +149,7 @@ namespace BiHuanClient.Tests
                 using (var ok = new Timer { Interval = 100, Enabled = true })
                 {
                     ok.Tick += (s, e) => Application.OpenForms.OfType<PathSelector>().FirstOrDefault()?.AcceptButton.PerformClick();
-                    typeof(ShowView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { new KeyEventArgs(Keys.Enter) });
+                    Ui.Press(view, Keys.Enter);
                 }
                 Ui.PumpUntil(() => false, 300);
                 view.Close();
